@@ -43,11 +43,11 @@ public class Buitendeur_acces_denied : MonoBehaviour
     }
     public IEnumerator Closing()
     {
+        GetComponent<AudioSource>().Play();
         for (int i = 0; i < 100; i++)
         {
             transform.Rotate(0, 0, 0);
             yield return new WaitForSeconds(0.01f);
-            GetComponent<AudioSource>().Play();
         }
     }
     public void OnTriggerEnter(Collider other)

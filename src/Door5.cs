@@ -52,11 +52,10 @@ public class Door5 : MonoBehaviour
     public virtual IEnumerator Closing()
     {
         var i= 0;
-        // Closing plays the sound again after every step, restarting it up to 100 times.
+        (GetComponent<AudioSource>()).Play();
         while (i<100){
             (transform).Rotate(0f, 0.9F, 0f);
             yield return (new WaitForSeconds(0.01F));
-            (GetComponent<AudioSource>()).Play();
             ++i;}
     }
     public virtual void OnTriggerEnter(Collider other)

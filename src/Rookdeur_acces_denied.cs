@@ -50,11 +50,10 @@ public class Rookdeur_acces_denied : MonoBehaviour
     public virtual IEnumerator Closing()
     {
         var i= 0;
-        // Closing replays the sound after each of its 100 steps while the door stays still.
+        (GetComponent<AudioSource>()).Play();
         while (i<100){
             (transform).Rotate(0f, 0f, 0f);
             yield return (new WaitForSeconds(0.01F));
-            (GetComponent<AudioSource>()).Play();
             ++i;}
     }
     public virtual void OnTriggerEnter(Collider other)

@@ -73,6 +73,7 @@ public class ScriptTests
         Assert.False(door.IsOpen);
         Assert.Equal(0f, gameObject.transform.localEulerAngles.y, 0.01f);
         Assert.True(audio.isPlaying);
+        Assert.Equal(2f, audio.time, 0.05f);
     }
 
     [Theory]
@@ -88,6 +89,10 @@ public class ScriptTests
         Assert.True(door.IsOpen);
         Assert.True(gameObject.GetComponent<AudioSource>().isPlaying);
         Assert.Equal(new Vector3(0, 0, 0), gameObject.transform.localEulerAngles);
+
+        Run(2, KeyCode.E);
+        Assert.False(door.IsOpen);
+        Assert.Equal(2f, gameObject.GetComponent<AudioSource>().time, 0.05f);
     }
 
     [Fact]

@@ -97,12 +97,16 @@ namespace UnityEngine
 
     public class AudioSource : Component
     {
+        private float playedAt;
+
         public float volume = 1f;
         public bool isPlaying { get; private set; }
+        public float time => isPlaying ? Time.time - playedAt : 0f;
 
         public void Play()
         {
             isPlaying = true;
+            playedAt = Time.time;
         }
 
         public void Stop()
