@@ -15,7 +15,7 @@ public class Door7 : MonoBehaviour
     // Use this for initialization
     public virtual void Start()
     {
-        (GetComponent<AudioSource>()).volume = Volume;
+        GetComponent<AudioSource>().volume = Volume;
     }
     // Update is called once per frame
     public virtual void Update()
@@ -28,7 +28,7 @@ public class Door7 : MonoBehaviour
             // IsOpen flips at once, so a second press during the swing starts Closing alongside
             // Opening and the rotations overlap.
             IsOpen = true;
-            (GetComponent<AudioSource>()).Play();
+            GetComponent<AudioSource>().Play();
         }
         else
         {
@@ -44,30 +44,30 @@ public class Door7 : MonoBehaviour
         // 100 steps of 0.9 degrees turn the door 90 degrees over at least one second.
         var i= 0;
         while (i<100){
-            (transform).Rotate(0f, 0.9F, 0f);
-            yield return (new WaitForSeconds(0.01F));
+            transform.Rotate(0f, 0.9F, 0f);
+            yield return new WaitForSeconds(0.01F);
             ++i;}
     }
     public virtual IEnumerator Closing()
     {
         var i= 0;
-        (GetComponent<AudioSource>()).Play();
+        GetComponent<AudioSource>().Play();
         while (i<100){
-            (transform).Rotate(0f, - 0.9F, 0f);
-            yield return (new WaitForSeconds(0.01F));
+            transform.Rotate(0f, -0.9F, 0f);
+            yield return new WaitForSeconds(0.01F);
             ++i;}
     }
     public virtual void OnTriggerEnter(Collider other)
     {
         // Only colliders tagged "Player" change CanOpen.
-        if ((other.gameObject.tag)=="Player")
+        if (other.gameObject.tag == "Player")
         {
             CanOpen = true;
         }
     }
     public virtual void OnTriggerExit(Collider other)
     {
-        if ((other.gameObject.tag)=="Player")
+        if (other.gameObject.tag == "Player")
         {
             CanOpen = false;
         }

@@ -15,7 +15,7 @@ public class Rookdeur_acces_denied : MonoBehaviour
     // Use this for initialization
     public virtual void Start()
     {
-        (GetComponent<AudioSource>()).volume = Volume;
+        GetComponent<AudioSource>().volume = Volume;
     }
     // Update is called once per frame
     public virtual void Update()
@@ -26,7 +26,7 @@ public class Rookdeur_acces_denied : MonoBehaviour
         {
             StartCoroutine(Opening());
             IsOpen = true;
-            (GetComponent<AudioSource>()).Play();
+            GetComponent<AudioSource>().Play();
         }
         else
         {
@@ -43,30 +43,30 @@ public class Rookdeur_acces_denied : MonoBehaviour
         // stays put.
         var i= 0;
         while (i<100){
-            (transform).Rotate(0f, 0f, 0f);
-            yield return (new WaitForSeconds(0.01F));
+            transform.Rotate(0f, 0f, 0f);
+            yield return new WaitForSeconds(0.01F);
             ++i;}
     }
     public virtual IEnumerator Closing()
     {
         var i= 0;
-        (GetComponent<AudioSource>()).Play();
+        GetComponent<AudioSource>().Play();
         while (i<100){
-            (transform).Rotate(0f, 0f, 0f);
-            yield return (new WaitForSeconds(0.01F));
+            transform.Rotate(0f, 0f, 0f);
+            yield return new WaitForSeconds(0.01F);
             ++i;}
     }
     public virtual void OnTriggerEnter(Collider other)
     {
         // Only colliders tagged "Player" change CanOpen.
-        if ((other.gameObject.tag)=="Player")
+        if (other.gameObject.tag == "Player")
         {
             CanOpen = true;
         }
     }
     public virtual void OnTriggerExit(Collider other)
     {
-        if ((other.gameObject.tag)=="Player")
+        if (other.gameObject.tag == "Player")
         {
             CanOpen = false;
         }

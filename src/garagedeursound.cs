@@ -8,13 +8,13 @@ public class garagedeursound : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(Collider otherObj)
     {
-        if ((otherObj.tag)=="Player"){
-            (GetComponent<AudioSource>()).Play();
-            (GetComponent<Animator>()).Play("Garage deur Open");
+        if (otherObj.tag == "Player"){
+            GetComponent<AudioSource>().Play();
+            GetComponent<Animator>().Play("Garage deur Open");
         }
         else
         {
-            (GetComponent<AudioSource>()).Stop();
+            GetComponent<AudioSource>().Stop();
         }
     }
     public virtual void Main()
