@@ -14,9 +14,7 @@ public class ScrollUV : MonoBehaviour
     {
         // Offset grows with Time.time, e.g. 0.5 after one second; a texture set to repeat wraps
         // past 1.
-        float _X = Time.time * scrollSpeed_X;
-        float _Y = Time.time * scrollSpeed_Y;
-        GetComponent<Renderer>().material.mainTextureOffset = new Vector2(_X, _Y);
+        GetComponent<Renderer>().material.mainTextureOffset = new Vector2(Time.time * scrollSpeed_X, Time.time * scrollSpeed_Y);
     }
     public virtual void Main()
     {
